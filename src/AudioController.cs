@@ -202,11 +202,7 @@ public class AudioController : MonoBehaviour
                             item.newVolume = true;
                         }
 
-                        // The coroutine only waits and does not hold back the Play call below, so
-                        // playback starts at once.
-                        StartCoroutine(PlaySource(item.delay + clipToPlay.delay));
-
-                        item.audioSource.Play();
+                        StartCoroutine(PlaySource(item.audioSource, item.delay + clipToPlay.delay));
                         return;
                     }
                 }
@@ -296,9 +292,7 @@ public class AudioController : MonoBehaviour
                     itemToPlay.newVolume = true;
                 }
 
-                StartCoroutine(PlaySource(itemToPlay.delay + clipToPlay.delay));
-
-                itemToPlay.audioSource.Play();
+                StartCoroutine(PlaySource(itemToPlay.audioSource, itemToPlay.delay + clipToPlay.delay));
                 return;
             }
         }
@@ -356,9 +350,13 @@ public class AudioController : MonoBehaviour
         }
     }
 
-    public IEnumerator PlaySource(float delay)
+    /// <summary>
+    /// Plays the source once the item and clip delays have passed.
+    /// </summary>
+    public IEnumerator PlaySource(AudioSource source, float delay)
     {
         yield return new WaitForSeconds(delay);
+        source.Play();
     }
 
     /// <summary>
