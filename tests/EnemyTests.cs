@@ -42,7 +42,11 @@ public class EnemyTests : SceneTest
     public void EnemiesPatrolChaseAttackAndGoBackByRange()
     {
         Run("join", "wait 1");
-        Assert.All(FindAll<EnemyStateMachine>().Where(e => e.transform.position.x == 20), e => Assert.InRange(e.transform.position.z, 0.1f, 5.9f));
+        var patrolling = FindAll<EnemyStateMachine>().Where(e => e.transform.position.x == 20).ToList();
+        Assert.Equal(3, patrolling.Count);
+        Assert.All(patrolling, e => Assert.InRange(e.transform.position.z, 0.1f, 5.9f));
+        Run("move 14 3");
+        Assert.All(patrolling, e => Assert.IsType<ChaseState>(e.currentState));
 
         EnemyStateMachine golem = FindAll<EnemyStateMachine>().First(e => e.transform.position.x == -26);
         Run("move -26 10");
