@@ -66,8 +66,8 @@ public static class Host
             case "event" when words.Length == 2 && enemy != null:
                 enemy.gameObject.SendMessage(words[1]);
                 break;
-            case "hit":
-            case "event":
+            case "hit" when enemy == null:
+            case "event" when enemy == null:
                 Console.WriteLine("no enemy is active");
                 return;
             case "wait" when words.Length == 2 && float.TryParse(words[1], out float seconds):
