@@ -315,6 +315,7 @@ public class AudioController : MonoBehaviour
                 foreach (AudioSources item in type.audioSources)
                 {
                     item.audioSource.volume = newVolume;
+                    item.newVolume = false;
                 }
                 return;
             }

@@ -9,12 +9,11 @@ public class BossUI : MonoBehaviour
     public Image healthFill;
     private void Awake()
     {
-        // Keeps the first instance. A later duplicate destroys the first instance's component
-        // instead of itself.
+        // Keeps the first instance; a later duplicate destroys its own component.
         if(Instance == null)
             Instance = this;
         else 
-            Destroy(Instance);
+            Destroy(this);
     }
 
     public void UpdateBossHealthBar(float bossHealth, float bossMaxHealth)

@@ -20,9 +20,16 @@ public class EnemyHealth : MonoBehaviour
         MM_health = GetComponent<Health>();
     }
 
-    private void Start()
+    /// <summary>
+    /// A pooled enemy handed out again starts at full health.
+    /// </summary>
+    private void OnEnable()
     {
         currentHealth = maxHealth;
+    }
+
+    private void Start()
+    {
         // Every hit counts as a fixed 25 damage, whatever amount the engine's Health applied.
         MM_health.OnHit += () => { TakeDamage(25); };
     }

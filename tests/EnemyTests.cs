@@ -87,5 +87,9 @@ public class EnemyTests : SceneTest
 
         dead.gameObject.SendMessage("ReturnOnDeathEvent");
         Assert.False(dead.gameObject.activeSelf);
+
+        Assert.Same(dead.gameObject, Find<EnemySpawner>().pools.Single(p => p.objectPrefab.name == enemy).GetObject());
+        Run("hit");
+        Assert.Equal(75, dead.GetComponent<EnemyHealth>().GetCurrentHealth());
     }
 }

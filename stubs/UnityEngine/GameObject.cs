@@ -29,8 +29,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            bool enabled = value && !active;
             active = value;
-            Engine.Wake(this);
+            Engine.Wake(this, enabled);
         }
 
         public T GetComponent<T>() where T : class
