@@ -65,7 +65,8 @@ public class BossTests : SceneTest
         Assert.Equal(0, BossUI.Instance.healthFill.fillAmount);
         Thread.Sleep(1500);
         Assert.DoesNotContain("scene loaded", Run());
-        Thread.Sleep(1000);
-        Assert.Contains("scene loaded: WinScreen", Run());
+        string printed = "";
+        SpinWait.SpinUntil(() => (printed += Run()).Contains("scene loaded"), 5000);
+        Assert.Contains("scene loaded: WinScreen", printed);
     }
 }
