@@ -20,14 +20,14 @@ public class EnemySpawner : MonoBehaviour
             float roomEnemyValues = room.enemyType;
             int firstIndex = Mathf.FloorToInt(roomEnemyValues);
             float fractionalPart = roomEnemyValues - firstIndex;
-            int numSecondType = Mathf.FloorToInt(room.enemySpawnAmount * (1 - fractionalPart));
-            int numFirstType = room.enemySpawnAmount - numSecondType;
-            room.SpawnEnemies(pools[firstIndex], numSecondType);
+            int numFirstType = Mathf.FloorToInt(room.enemySpawnAmount * (1 - fractionalPart));
+            int numSecondType = room.enemySpawnAmount - numFirstType;
+            room.SpawnEnemies(pools[firstIndex], numFirstType);
             if (fractionalPart > 0)
             {
                 // Wraps to pool 0 past the last pool.
                 int secondIndex = (firstIndex + 1) % pools.Length;
-                room.SpawnEnemies(pools[secondIndex], numFirstType);
+                room.SpawnEnemies(pools[secondIndex], numSecondType);
             }
         }
     }
