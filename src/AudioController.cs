@@ -96,9 +96,9 @@ public class AudioController : MonoBehaviour
     /// </summary>
     void Start()
     {
-        foreach (AudioTypes types in audioTypes)
+        foreach (AudioTypes type in audioTypes)
         {
-            foreach (AudioSources item in types.audioSources)
+            foreach (AudioSources item in type.audioSources)
             {
                 item.audioObject = Instantiate(audioObjectPrefab);
 
@@ -112,9 +112,9 @@ public class AudioController : MonoBehaviour
                 {
                     item.audioSource.volume = item.volume; 
                 }
-                else if (types.useThisVolume)
+                else if (type.useThisVolume)
                 {
-                    item.audioSource.volume = types.volume;
+                    item.audioSource.volume = type.volume;
                 }
                 else
                 {
