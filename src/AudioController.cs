@@ -303,8 +303,8 @@ public class AudioController : MonoBehaviour
     }
 
     /// <summary>
-    /// Overrides the volume of every source in the first matching category; saved per-clip volumes
-    /// are not changed.
+    /// Overrides the volume of every source in the first matching category and drops any saved
+    /// per-clip volume, so the next clip does not restore the old one.
     /// </summary>
     public void SetCategoryVolume(string typeOfAudioName, float newVolume)
     {
